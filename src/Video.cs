@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Has no members; adding it to an object has no effect.
+/// </summary>
+public class Video : MonoBehaviour {
+}
