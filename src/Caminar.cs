@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using UnityScript.Lang;
 
 [System.Serializable]
 public class Caminar : MonoBehaviour {
@@ -93,6 +92,7 @@ public class Caminar : MonoBehaviour {
 		// Releasing stops walking and resets the press height to a value no real touch can have.
 		if (Input.GetMouseButtonUp(0)) {
 			velocidad = 0;
+			if (deslizable) StartCoroutine(this.agregarDesliz());
 			btnPresionado = -99999;
 			animacion.SetInteger("caminar", 1);
 		}

@@ -114,6 +114,8 @@ public class CaminarTutorial : MonoBehaviour {
 		if(Input.GetMouseButtonUp(0))
 		{
 			velocidad = 0;
+			if(deslizable)
+				StartCoroutine(agregarDesliz());
 			// Far outside any screen y, so a released button never matches a real mouse height.
 			btnPresionado =-99999.0f;
 			animacion.SetInteger("caminar",1);//para cerrar la animacion cuando dejo de presionar el boton

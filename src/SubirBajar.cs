@@ -55,8 +55,9 @@ public class SubirBajar : MonoBehaviour {
                     
                     if (direccion == "y")
                     {
-		                // For vertical moves the x angle is 180 in both states, so the graphic
-		                // does not change between them.
+		                // For vertical moves the x angle is set to 180 in both states: read back
+		                // from the rotation an x of 180 comes as (0, 180, 180), so the next 180
+		                // turns the graphic back.
 		                int tempX = 180;
 		                Quaternion tempRotation = transform.rotation;
 		                Vector3 tempEulerAngles = tempRotation.eulerAngles;
