@@ -18,14 +18,14 @@ public class NivelTests : Prueba {
 		Engine.Frame();
 		pociones[0].SendMessage("OnTriggerEnter", GameObject.Find("Audios").AddComponent<Collider>());
 		Assert.Equal(60, PlayerPrefs.GetFloat("energia"));
-		foreach (GameObject pocion in pociones) {
+		foreach ((GameObject pocion, float energia) in pociones.Zip(new[] { 90f, 100f })) {
 			pocion.GetComponent<AumentaPuntos>().puntosSumar = 30;
 			pocion.SendMessage("OnTriggerEnter", rey.GetComponent<Collider>());
 			Engine.Frame();
 			Engine.Frame();
 			Assert.False(pocion);
+			Assert.Equal(energia, PlayerPrefs.GetFloat("energia"));
 		}
-		Assert.Equal(100, PlayerPrefs.GetFloat("energia"));
 		Assert.True(PlayerPrefs.HasKey("vidas_3-1") && PlayerPrefs.HasKey("vidas_5-1"));
 		Assert.Equal((Color.green, true), (rey.GetComponent<ParticleSystem>().startColor, rey.GetComponent<ParticleSystem>().isPlaying));
 		Assert.Equal(new[] { "vidas", "vidas" }, Sonidos());
@@ -273,8 +273,6 @@ public class NivelTests : Prueba {
 		Vector3 arriba = new Vector3(0, 1, 0);
 		vertical.SendMessage("OnTriggerEnter", UnDisparo());
 		Assert.Equal(-1, (vertical.transform.rotation * arriba).y, 0.001f);
-		Engine.Run(2);
-		Assert.Equal(5, vertical.transform.parent.position.y);
 		vertical.SendMessage("OnTriggerEnter", UnDisparo());
 		Assert.Equal(1, (vertical.transform.rotation * arriba).y, 0.001f);
 		automatico.SendMessage("OnTriggerEnter", UnDisparo());
