@@ -249,7 +249,7 @@ namespace UnityEngine {
 				}
 			}
 			porDestruir.Clear();
-			rutinas.RemoveAll(c => c.dueno.gameObject.destruido || c.dueno.destruido);
+			rutinas.RemoveAll(c => c.dueno.destruido);
 			Input.Limpiar();
 		}
 

@@ -87,8 +87,7 @@ public class EscenaTests : Prueba {
 		detector.brick = Engine.Prefab("ladrillo").transform;
 		Input.PressMouse(new Vector3(400, 450, 0));
 		Engine.Frame();
-		Vector3 ladrillo = GameObject.Find("ladrillo(Clone)").transform.position;
-		Assert.Equal((0, -10 * MathF.Tan(MathF.PI / 6), 0), (ladrillo.x, ladrillo.y, ladrillo.z), (a, b) => MathF.Abs(a.Item1 - b.Item1) + MathF.Abs(a.Item2 - b.Item2) + MathF.Abs(a.Item3 - b.Item3) < 0.001f);
+		Cerca(new Vector3(0, -10 * MathF.Tan(MathF.PI / 6), 0), GameObject.Find("ladrillo(Clone)").transform.position);
 	}
 
 	[Fact]
@@ -111,7 +110,7 @@ public class EscenaTests : Prueba {
 		Assert.Equal(0, fundido.color.a);
 		Input.AddTouch(new Touch { phase = TouchPhase.Moved, deltaPosition = new Vector2(10, -20) });
 		Engine.Frame();
-		Assert.Equal((-1, 2), (Camera.main.transform.position.x, Camera.main.transform.position.y), (a, b) => MathF.Abs(a.Item1 - b.Item1) + MathF.Abs(a.Item2 - b.Item2) < 0.001f);
+		Cerca(new Vector3(-1, 2, -10), Camera.main.transform.position);
 	}
 
 	[Theory]
@@ -137,7 +136,7 @@ public class EscenaTests : Prueba {
 		Assert.Equal(Vector3.zero, sigue.transform.position);
 		sigue.target = objetivo;
 		Engine.Frame();
-		Assert.Equal((1, 2.11f * 0.04f, 3 - 9.84f), (sigue.transform.position.x, sigue.transform.position.y, sigue.transform.position.z), (a, b) => MathF.Abs(a.Item1 - b.Item1) + MathF.Abs(a.Item2 - b.Item2) + MathF.Abs(a.Item3 - b.Item3) < 0.001f);
+		Cerca(new Vector3(1, 2.11f * 0.04f, 3 - 9.84f), sigue.transform.position);
 		Engine.Run(5);
 		Assert.Equal(2.11f, sigue.transform.position.y, 0.001f);
 		Vector3 mira = sigue.transform.rotation * Vector3.forward, hacia = objetivo.position - sigue.transform.position;

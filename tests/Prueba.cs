@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -15,6 +16,9 @@ public abstract class Prueba {
 	}
 
 	protected static string[] Sonidos() => GameObject.Find("Audios").GetComponent<AudioSource>().played.Select(c => c.name).ToArray();
+
+	protected static void Cerca(Vector3 esperado, Vector3 real) =>
+		Assert.True(MathF.Abs(esperado.x - real.x) + MathF.Abs(esperado.y - real.y) + MathF.Abs(esperado.z - real.z) < 0.001f, $"expected ({esperado.x}, {esperado.y}, {esperado.z}), got ({real.x}, {real.y}, {real.z})");
 
 	protected static void Tocar(Vector3 donde, int toques = 1) {
 		Input.PressMouse(donde, toques);
