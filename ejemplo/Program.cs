@@ -24,6 +24,7 @@ pickup.transform.position = new Vector3(2.5f, 0, 0);
 pickup.GetComponent<AumentaPuntos>().puntosSumar = 20;
 GameObject led = Escenario.Objeto("led", typeof(Animator), typeof(Renderer), typeof(ParticleSystem), typeof(Collider), typeof(ColisionLed));
 led.transform.position = new Vector3(4.5f, 0, 5);
+led.tag = "led";
 
 Dictionary<int, Action> entrada = new Dictionary<int, Action> {
 	[25] = () => Input.PressMouse(new Vector3(600, 300, 0)),

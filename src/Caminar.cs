@@ -92,7 +92,10 @@ public class Caminar : MonoBehaviour {
 		// Releasing stops walking and resets the press height to a value no real touch can have.
 		if (Input.GetMouseButtonUp(0)) {
 			velocidad = 0;
-			if (deslizable) StartCoroutine(this.agregarDesliz());
+			if (deslizable) {
+				if (desliz != null) StopCoroutine(desliz);
+				desliz = StartCoroutine(this.agregarDesliz());
+			}
 			btnPresionado = -99999;
 			animacion.SetInteger("caminar", 1);
 		}
@@ -149,6 +152,8 @@ public class Caminar : MonoBehaviour {
 	
 	private float deslizar;
 	
+	private Coroutine desliz; // the running slide countdown; a new release restarts it, so two never run at once
+	
 	public virtual void OnGUI() {
 		Event ggg = Event.current;
 		// One click walks, a double click runs; slide force is only set on objects marked
@@ -182,7 +187,7 @@ public class Caminar : MonoBehaviour {
 	
 	public virtual void reduceDeslizar() {
 		deslizar -= 1;
-		StartCoroutine(this.agregarDesliz());
+		desliz = StartCoroutine(this.agregarDesliz());
 	}
 	
 	public virtual void Main() {

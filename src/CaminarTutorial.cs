@@ -21,6 +21,7 @@ public class CaminarTutorial : MonoBehaviour {
 	/// 0 unless deslizable is set.
 	/// </summary>
 	private float deslizar = 0; //sumamos esta variable a la posicion en x de el personajes cuando guillermo toque el piso de hielo, para que asi se deslize
+	private Coroutine desliz; //la cuenta atras de deslizar en curso; soltar otra vez la reinicia, para que nunca corran dos a la vez
 	
 	
 	void Start()
@@ -115,7 +116,11 @@ public class CaminarTutorial : MonoBehaviour {
 		{
 			velocidad = 0;
 			if(deslizable)
-				StartCoroutine(agregarDesliz());
+			{
+				if(desliz != null)
+					StopCoroutine(desliz);
+				desliz = StartCoroutine(agregarDesliz());
+			}
 			// Far outside any screen y, so a released button never matches a real mouse height.
 			btnPresionado =-99999.0f;
 			animacion.SetInteger("caminar",1);//para cerrar la animacion cuando dejo de presionar el boton
@@ -213,7 +218,7 @@ public class CaminarTutorial : MonoBehaviour {
 	void reduceDeslizar()
 	{
 		deslizar--;
-		StartCoroutine(agregarDesliz());
+		desliz = StartCoroutine(agregarDesliz());
 	}
 	
 }

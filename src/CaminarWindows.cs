@@ -24,6 +24,7 @@ public class CaminarWindows : MonoBehaviour {
 	/// after the arrow is released.
 	/// </summary>
 	private float deslizar = 0; //sumamos esta variable a la posicion en x de el personajes cuando guillermo toque el piso de hielo, para que asi se deslize
+	private Coroutine desliz; //la cuenta atras de deslizar en curso; soltar otra vez la reinicia, para que nunca corran dos a la vez
 
 	
 	void Start()
@@ -187,13 +188,17 @@ public class CaminarWindows : MonoBehaviour {
 				
 			}	
 			
-			// Releasing an arrow stops the character. On ice it starts the slide countdown and
+			// Releasing an arrow stops the character. On ice it restarts the one slide countdown and
 			// re-enables shooting.
 			if(Input.GetKeyUp(KeyCode.RightArrow))
 			{
 				velocidad = 0;
 				if(deslizable)
-					StartCoroutine(agregarDesliz());
+				{
+					if(desliz != null)
+						StopCoroutine(desliz);
+					desliz = StartCoroutine(agregarDesliz());
+				}
 				disparando = true;			
 				animacion.SetInteger("caminar",1);
 				var direc = 0;
@@ -208,7 +213,11 @@ public class CaminarWindows : MonoBehaviour {
 			{
 				velocidad = 0;
 				if(deslizable)
-					StartCoroutine(agregarDesliz());
+				{
+					if(desliz != null)
+						StopCoroutine(desliz);
+					desliz = StartCoroutine(agregarDesliz());
+				}
 				disparando = true;			
 				animacion.SetInteger("caminar",1);
 				var direcs = 180;
@@ -263,7 +272,7 @@ public class CaminarWindows : MonoBehaviour {
 	void reduceDeslizar()
 	{
 		deslizar--;
-		StartCoroutine(agregarDesliz());
+		desliz = StartCoroutine(agregarDesliz());
 	}
 	
 }

@@ -33,7 +33,7 @@ public class Disparo : MonoBehaviour {
 		if(col.gameObject.name == "arma-aerea-chuzos")
 			Object.Destroy(gameObject);
 		
-		if(col.gameObject.name == "led"){
+		if(col.gameObject.name == "led" && col.gameObject.tag != "Untagged"){ //un led ya encendido esta sin tag
 			((Animator)((col.gameObject)).GetComponent (typeof(Animator))).SetBool("push",true); //realiza animacion
 			((col.gameObject)).GetComponent<Renderer>().material.color = Color.green; //cambio de color
 			((col.gameObject)).GetComponent<ParticleSystem>().Play(); //emisor de particulas

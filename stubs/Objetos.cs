@@ -119,6 +119,10 @@ namespace UnityEngine {
 			Engine.Avanzar(c);
 			return c;
 		}
+
+		public void StopCoroutine(Coroutine routine) {
+			Engine.rutinas.Remove(routine);
+		}
 	}
 
 	public sealed class Coroutine {
@@ -194,7 +198,7 @@ namespace UnityEngine {
 	public static class Engine {
 		internal static readonly List<GameObject> objetos = new List<GameObject>();
 		internal static readonly List<Object> porDestruir = new List<Object>();
-		static readonly List<Coroutine> rutinas = new List<Coroutine>();
+		internal static readonly List<Coroutine> rutinas = new List<Coroutine>();
 		static double reloj;
 		static int cuadro;
 		internal static bool salir;

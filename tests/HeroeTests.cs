@@ -98,6 +98,11 @@ public class HeroeTests : Prueba {
 		if (teclado) Input.PressKey(KeyCode.UpArrow); else Input.PressMouse(derecha, 2);
 		Engine.Run(0.1f, pisar);
 		Assert.Equal(23, fuerzas.Last());
+		// Released, pressed again and released: one countdown, not two side by side.
+		if (teclado) Input.ReleaseKey(KeyCode.RightArrow); else Input.ReleaseMouse();
+		Engine.Run(0.1f, pisar);
+		if (teclado) Input.PressKey(KeyCode.RightArrow); else Input.PressMouse(derecha, 2);
+		Engine.Run(0.1f, pisar);
 		if (teclado) Input.ReleaseKey(KeyCode.RightArrow); else Input.ReleaseMouse();
 		fuerzas.Clear();
 		Engine.Run(8, pisar);
