@@ -155,21 +155,21 @@ public class Caminar : MonoBehaviour {
 	private Coroutine desliz; // the running slide countdown; a new release restarts it, so two never run at once
 	
 	public virtual void OnGUI() {
-		Event ggg = Event.current;
+		Event e = Event.current;
 		// One click walks, a double click runs; slide force is only set on objects marked
 		// deslizable.
-		if (ggg.isMouse && ggg.type == EventType.MouseDown && ggg.clickCount > 0) {
-			if (ggg.clickCount <= 1) {
+		if (e.isMouse && e.type == EventType.MouseDown && e.clickCount > 0) {
+			if (e.clickCount <= 1) {
 				velocidad = 4.5f;
 				if (deslizable) deslizar = 17;
-			} else if (ggg.clickCount > 1) {
+			} else if (e.clickCount > 1) {
 				velocidad = 8.5f;
 				if (deslizable) deslizar = 23;
 			}
 		}
 		// Shots fire only after the button is released, and the firing loop picks this up on its
 		// next tick.
-		if (ggg.isMouse && ggg.type == EventType.MouseUp) {
+		if (e.isMouse && e.type == EventType.MouseUp) {
 			disparando = true;
 		}
 	}
