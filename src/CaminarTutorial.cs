@@ -146,21 +146,19 @@ public class CaminarTutorial : MonoBehaviour {
 				// world x, else 180.
 				if(!(transform.position.x >= puntoRef.x))
 				{
-					var direc = 0;
-					var rot = transform.rotation;
-					var depan = rot.eulerAngles;
-					depan.y = direc;
-					rot.eulerAngles = depan;
+					var rotacion = transform.rotation;
+					var angulos = rotacion.eulerAngles;
+					angulos.y = 0;
+					rotacion.eulerAngles = angulos;
 					
-					transform.rotation = rot;
+					transform.rotation = rotacion;
 				}else{
-					var direcs = 180;
-					var rots = transform.rotation;
-					var depans = rots.eulerAngles;
-					depans.y = direcs;
-					rots.eulerAngles = depans;
+					var rotacion = transform.rotation;
+					var angulos = rotacion.eulerAngles;
+					angulos.y = 180;
+					rotacion.eulerAngles = angulos;
 					
-					transform.rotation = rots;
+					transform.rotation = rotacion;
 				}	
 			}
 			

@@ -163,12 +163,11 @@ public class CaminarWindows : MonoBehaviour {
 				disparando = false;
 				animacion.SetInteger("caminar",0); //cuando tengo presionada la flecha caminare
 				btnPresionado = Input.mousePosition.y; //damos valor a la posicion en y del mouse
-				var direc = 0;
-				var rot = transform.rotation;
-				var depan = rot.eulerAngles;
-				depan.y = direc;
-				rot.eulerAngles = depan;
-				transform.rotation = rot;
+				var rotacion = transform.rotation;
+				var angulos = rotacion.eulerAngles;
+				angulos.y = 0;
+				rotacion.eulerAngles = angulos;
+				transform.rotation = rotacion;
 				
 				
 			}
@@ -177,12 +176,11 @@ public class CaminarWindows : MonoBehaviour {
 				disparando = false;
 				animacion.SetInteger("caminar",0); //cuando tengo presionada la flecha caminare
 				btnPresionado = Input.mousePosition.y; //damos valor a la posicion en y del mouse
-				var direcs = 180;
-				var rots = transform.rotation;
-				var depans = rots.eulerAngles;
-				depans.y = direcs;
-				rots.eulerAngles = depans;
-				transform.rotation = rots;
+				var rotacion = transform.rotation;
+				var angulos = rotacion.eulerAngles;
+				angulos.y = 180;
+				rotacion.eulerAngles = angulos;
+				transform.rotation = rotacion;
 				
 				
 				
@@ -201,12 +199,11 @@ public class CaminarWindows : MonoBehaviour {
 				}
 				disparando = true;			
 				animacion.SetInteger("caminar",1);
-				var direc = 0;
-				var rot = transform.rotation;
-				var depan = rot.eulerAngles;
-				depan.y = direc;
-				rot.eulerAngles = depan;
-				transform.rotation = rot;
+				var rotacion = transform.rotation;
+				var angulos = rotacion.eulerAngles;
+				angulos.y = 0;
+				rotacion.eulerAngles = angulos;
+				transform.rotation = rotacion;
 				
 			}
 			if(Input.GetKeyUp(KeyCode.LeftArrow)) 
@@ -220,12 +217,11 @@ public class CaminarWindows : MonoBehaviour {
 				}
 				disparando = true;			
 				animacion.SetInteger("caminar",1);
-				var direcs = 180;
-				var rots = transform.rotation;
-				var depans = rots.eulerAngles;
-				depans.y = direcs;
-				rots.eulerAngles = depans;
-				transform.rotation = rots;
+				var rotacion = transform.rotation;
+				var angulos = rotacion.eulerAngles;
+				angulos.y = 180;
+				rotacion.eulerAngles = angulos;
+				transform.rotation = rotacion;
 				
 			}
 		
