@@ -58,19 +58,17 @@ public class SubirBajar : MonoBehaviour {
 		                // For vertical moves the x angle is set to 180 in both states: read back
 		                // from the rotation an x of 180 comes as (0, 180, 180), so the next 180
 		                // turns the graphic back.
-		                int tempX = 180;
 		                Quaternion tempRotation = transform.rotation;
 		                Vector3 tempEulerAngles = tempRotation.eulerAngles;
-		                tempEulerAngles.x = tempX;
+		                tempEulerAngles.x = 180;
 		                tempRotation.eulerAngles = tempEulerAngles;
 		                transform.rotation = tempRotation;
 		            }else{
 		                // For other axes y goes to 180 on the first shot and back to 0 on the
 		                // next, mirroring the switch.
-		                int tempZ = 180;
 		                Quaternion tempRotation = transform.rotation;
 		                Vector3 tempEulerAngles = tempRotation.eulerAngles;
-		                tempEulerAngles.y = tempZ;
+		                tempEulerAngles.y = 180;
 		                tempRotation.eulerAngles = tempEulerAngles;
 		                transform.rotation = tempRotation;
 		            }
@@ -80,17 +78,15 @@ public class SubirBajar : MonoBehaviour {
                     estado = true;
                     if (direccion == "y")
                     {
-		                int tempX=180; 
 		                Quaternion tempRotation = transform.rotation;
 		                Vector3 tempEulerAngles = tempRotation.eulerAngles;
-		                tempEulerAngles.x = tempX;
+		                tempEulerAngles.x = 180;
 		                tempRotation.eulerAngles = tempEulerAngles;
 		                transform.rotation = tempRotation;
 		            }else{
-		                int tempZ = 0;
 		                Quaternion tempRotation = transform.rotation;
 		                Vector3 tempEulerAngles = tempRotation.eulerAngles;
-		                tempEulerAngles.y = tempZ;
+		                tempEulerAngles.y = 0;
 		                tempRotation.eulerAngles = tempEulerAngles;
 		                transform.rotation = tempRotation;
 		            }
