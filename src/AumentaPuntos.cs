@@ -25,7 +25,7 @@ public class AumentaPuntos : MonoBehaviour {
 			tempEnergia = PlayerPrefs.GetFloat("energia");
 			// Energy is added first and then capped below, so e.g. 80 + 30 with an initial 100
 			// ends at 100.
-			PlayerPrefs.SetFloat("energia", tempEnergia + (float)puntosSumar);
+			PlayerPrefs.SetFloat("energia", tempEnergia + puntosSumar);
 			((Audios)GameObject.Find("Audios").GetComponent(typeof(Audios))).playVidas();
 			if (PlayerPrefs.GetFloat("energia") >= PlayerPrefs.GetFloat("energiaInicial")) {
 				PlayerPrefs.SetFloat("energia", PlayerPrefs.GetFloat("energiaInicial"));

@@ -4,7 +4,7 @@ using UnityEngine;
 [System.Serializable]
 public class CambiarColor : MonoBehaviour {
 	public CambiarColor() {
-		color = (Color)new Color(0.2f, 0.3f, 0.4f, 1);
+		color = new Color(0.2f, 0.3f, 0.4f, 1);
 	}
 	
 	public virtual void Start() {

@@ -7,8 +7,8 @@ public class CambioColorEnemigo : MonoBehaviour {
 		colorA = 1;
 		// The tag is set at runtime, so the scene tag does not matter.
 		gameObject.tag = "Enemigo";
-		gameObject.GetComponent<Renderer>().material.color = (Color)new Color(colorR, colorG, colorB, colorA);
-		colorObjeto = (Color)new Color(colorR, colorG, colorB, colorA);
+		gameObject.GetComponent<Renderer>().material.color = new Color(colorR, colorG, colorB, colorA);
+		colorObjeto = new Color(colorR, colorG, colorB, colorA);
 	}
 	
 	public Color colorObjeto;

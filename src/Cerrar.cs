@@ -4,7 +4,7 @@ using UnityEngine;
 public class Cerrar : MonoBehaviour {
 	public void Start()
 	{
-		(transform.Find("Text")).gameObject.GetComponent<UnityEngine.UI.Text>().text = "Exit Game ";
+		transform.Find("Text").gameObject.GetComponent<UnityEngine.UI.Text>().text = "Exit Game ";
 	}
 	/// <summary>
 	/// Application.Quit has no effect in the editor.

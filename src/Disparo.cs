@@ -34,10 +34,10 @@ public class Disparo : MonoBehaviour {
 			Object.Destroy(gameObject);
 		
 		if(col.gameObject.name == "led" && col.gameObject.tag != "Untagged"){ //un led ya encendido esta sin tag
-			((Animator)((col.gameObject)).GetComponent (typeof(Animator))).SetBool("push",true); //realiza animacion
-			((col.gameObject)).GetComponent<Renderer>().material.color = Color.green; //cambio de color
-			((col.gameObject)).GetComponent<ParticleSystem>().Play(); //emisor de particulas
-			((col.gameObject)).tag = "Untagged"; //cambiar el tag del objeto,para que no siga interactuando con el
+			((Animator)col.gameObject.GetComponent (typeof(Animator))).SetBool("push",true); //realiza animacion
+			col.gameObject.GetComponent<Renderer>().material.color = Color.green; //cambio de color
+			col.gameObject.GetComponent<ParticleSystem>().Play(); //emisor de particulas
+			col.gameObject.tag = "Untagged"; //cambiar el tag del objeto,para que no siga interactuando con el
 			var audios = (Audios)GameObject.Find("Audios").GetComponent(typeof(Audios));
 			
 			audios.playLed();
@@ -47,7 +47,7 @@ public class Disparo : MonoBehaviour {
 			
 		}
 		if(col.gameObject.tag == "bomba"){ //cuando se le dispare a la bomba realizar una explosion
-			Instantiate(explosion,new Vector3((col.transform.position).x,(col.transform.position).y,(col.transform.position).z), Quaternion.identity);
+			Instantiate(explosion,new Vector3(col.transform.position.x,col.transform.position.y,col.transform.position.z), Quaternion.identity);
 			var audios = (Audios)GameObject.Find("Audios").GetComponent(typeof(Audios));
 			
 			audios.playBomba();

@@ -10,7 +10,7 @@ public class DisparoGuia : MonoBehaviour {
 		
 		// Random.value lies in [0,1], so this gives 1 to 3, and 4 only when the value is exactly
 		// 1. That case falls to default, which is red.
-		colorRandom = (int)(Mathf.Floor(Random.value * 3 + 1));
+		colorRandom = (int)Mathf.Floor(Random.value * 3 + 1);
 		switch(colorRandom)
 		{
 		case 1 :
