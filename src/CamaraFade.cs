@@ -26,7 +26,7 @@ public class CamaraFade : MonoBehaviour {
 			// Input.touches[0] y Input.touches[1]
 			// En Input.touches[0].phase nos indica si el dedo está quieto o se está moviendo
 			if (Input.GetTouch(0).phase == TouchPhase.Moved) {
-				Vector2 position = Input.GetTouch(0).deltaPosition;
+				Vector2 deltaPosition = Input.GetTouch(0).deltaPosition;
 				Vector3 posicionCamara = Camera.main.transform.position;
 				// Only one bound is corrected per frame, and the camera is pushed just inside it
 				// by 0.1 without applying this frame's drag.
@@ -45,7 +45,7 @@ public class CamaraFade : MonoBehaviour {
 				} else {
 					// Moves against the finger, so dragging right pans the view left; e.g. a 10
 					// pixel drag at speed 0.1 moves one unit.
-					Camera.main.transform.Translate(-position.x * speed, -position.y * speed, 0);
+					Camera.main.transform.Translate(-deltaPosition.x * speed, -deltaPosition.y * speed, 0);
 				}
 			}
 		}
